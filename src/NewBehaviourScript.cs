@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+/// <summary>
+/// Both methods are empty, so this component has no effect.
+/// </summary>
+public class NewBehaviourScript : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+}
