@@ -49,7 +49,7 @@ public class CreateJson : MonoBehaviour
         {
             // Each General is created with no arguments. Filling listGeneral must happen inside
             // the constructor for index 0 below to exist.
-            new General();
+            new General().WaterNum = dataPerson["General"][i]["WaterNum"].ToString();
         }
 
         // An empty "General" array leaves listGeneral empty, and this index throws.
@@ -78,15 +78,8 @@ public class CreateJson : MonoBehaviour
         string txt = LitJson.JsonMapper.ToJson(json);
         JsonObject jsonObj = new JsonObject();
         byte[] bytes = Encoding.ASCII.GetBytes(txt.ToCharArray());
-        if (!Directory.Exists(path))
-        {
-            File.Create(path);
-        }
-        else
-        {
-            sw.Write(txt);
-            jsonObj.Save(sw);
-        }
+        sw.Write(txt);
+        sw.Close();
         Debug.Log("储存成功");
     }
 }

@@ -45,6 +45,7 @@ public class NorroBexCallback : MonoBehaviour
     void Awake()
     {
         Instance = this;
+        javaClass = new AndroidJavaClass("com.sdk.UnityBridge");
 
         controlPanel = GameObject.Find("Panel").GetComponent<ControlPanel>();
         seedStore = GameObject.Find("SeedStore").GetComponent<SeedStore>();
@@ -873,7 +874,7 @@ public class NorroBexCallback : MonoBehaviour
     /// </summary>
     /// <param name="app_rid">REY(10020:进入游戏,10008:用户ID上传,10045:长按下载次数	)</param>
     /// <param name="value">有价值的数据,如下载点击</param>
-    public void eventRidPost(string app_rid, long value)
+    public void eventRidPost(string app_rid, long value = 1)
     {
         javaClass.CallStatic("eventRidPost", app_rid, value);
     }
