@@ -79,6 +79,7 @@ public class CreateJson : MonoBehaviour
         JsonObject jsonObj = new JsonObject();
         byte[] bytes = Encoding.ASCII.GetBytes(txt.ToCharArray());
         sw.Write(txt);
+        jsonObj.Save(sw);
         sw.Close();
         Debug.Log("储存成功");
     }

@@ -87,6 +87,8 @@ public static class JavaSide
 
         if (method == "showToast")
             Console.WriteLine("[toast] " + (texts.Length > 0 ? texts[0] : ""));
+        else if (method == "saveRecord")
+            Console.WriteLine("[sdk] saveRecord(" + texts[1] + ")");
         else
             Console.WriteLine("[sdk] " + call);
 
@@ -102,6 +104,10 @@ public static class JavaSide
                 break;
             case "getNowTime":
                 clockOffsetMs = 0;
+                break;
+            case "getWxBind":
+                // The player binds in WeChat; the wx_success message itself comes from the sender.
+                wxBind = true;
                 break;
         }
         return null;
