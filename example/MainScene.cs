@@ -410,8 +410,10 @@ public static partial class Scenes
         wareHouse.m_GuoShi_seedsRedBag = guoShiRedBag;
         wareHouse.m_Part_TotalRedBag = partRed;
         wareHouse.m_Part_TotalGlod = partGold;
-        wareHouse.m_Part_TotalRedBag_All = partRedAll;
-        wareHouse.m_Part_TotalGold_All = partGoldAll;
+        // WareHouse writes the red total to m_Part_TotalGold_All and the gold one to
+        // m_Part_TotalRedBag_All, so the fields are wired crosswise to their labels.
+        wareHouse.m_Part_TotalRedBag_All = partGoldAll;
+        wareHouse.m_Part_TotalGold_All = partRedAll;
         wareHouse.m_Part_TotalRedBag_Window = partRedWin;
         wareHouse.m_Part_TotalGold_Window = partGoldWin;
         wareHouse.m_withDraw_TotalRedBag = withDrawRed;

@@ -75,7 +75,7 @@ public class CreateJson : MonoBehaviour
         string json = "111,222";
         string path = Application.streamingAssetsPath + "/Json.json";
         StreamWriter sw = new StreamWriter(path);
-        string txt = LitJson.JsonMapper.ToJson(json);
+        string txt = new LitJson.JsonData(json).ToJson();
         JsonObject jsonObj = new JsonObject();
         byte[] bytes = Encoding.ASCII.GetBytes(txt.ToCharArray());
         sw.Write(txt);

@@ -671,6 +671,7 @@ public class SeedStore : MonoBehaviour
         panel.m_seedStore_Par.active = false;
         panel.m_BgPanel.active = false;
         treeId = int.Parse(a[1]);
+        DataManager.treeId = treeId;
         // isPlant is set after the save inside TreePic, so the SaveToLocal below is what stores
         // it.
         DataManager.isPlant[treeId] = -1;
