@@ -20,6 +20,7 @@ public static class Game
         Application.dataPath = FindAssets();
         Directory.CreateDirectory(persistentDataPath);
         Application.persistentDataPath = Path.GetFullPath(persistentDataPath);
+        Application.streamingAssetsPath = Application.persistentDataPath;
         Screen.width = 1080;
         Screen.height = 2340;
         Engine.Reset();

@@ -137,7 +137,7 @@ public class ControlPanel : MonoBehaviour
     }
 
     //新手引导中(渠道 app_game001 没有引导)
-    bool InYinDao()
+    public bool InYinDao()
     {
         return !DataManager.IsOverYinDao && NorroBexCallback.Instance.getQuDao() != "app_game001";
     }
@@ -337,7 +337,8 @@ public class ControlPanel : MonoBehaviour
     {
         ShowLevel(DataManager.level);
         Level next = FindLevel(DataManager.level + 1);
-        if (next == null || DataManager.Exp < double.Parse(next.Exp))
+        // A level reward still waiting to be claimed holds the next level back.
+        if (next == null || DataManager.Exp < double.Parse(next.Exp) || m_getLevel_Par.activeSelf)
         {
             return;
         }

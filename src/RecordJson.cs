@@ -243,7 +243,7 @@ public class RecordJson : MonoBehaviour
         }
 
         //新手引导
-        if (!DataManager.IsOverYinDao && NorroBexCallback.Instance.getQuDao() != "app_game001")
+        if (controlPanel.InYinDao())
         {
             m_YinDaoPage.transform.localPosition = new Vector3(0, 0, 0);
             // ChangeYinDao(i) moves on from step i, and YinDaoId records the i whose move the game
