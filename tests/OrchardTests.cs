@@ -215,6 +215,10 @@ public class OrchardTests : Harness
         Assert.True(Shown("Canvas/Panel/FreeWater"));
         Assert.Equal(9, DataManager.TotalWater);
         Assert.Equal(0, Find(Orchard + "GrowthSlider").GetComponent<Slider>().value);
+        DataManager.TotalWater = 10;
+        Water(1);
+        Assert.Equal(0, DataManager.TotalWater);
+        Assert.Equal(0.25f, Find(Orchard + "GrowthSlider").GetComponent<Slider>().value);
     }
 
     [Theory]

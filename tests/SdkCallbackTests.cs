@@ -107,7 +107,7 @@ public class SdkCallbackTests : Harness
 
     [Theory]
     [InlineData(2500, "Canvas/Panel/DrawFail")]
-    [InlineData(100, "Canvas/Panel/DrawFailCollect")]
+    [InlineData(2000, "Canvas/Panel/DrawFailCollect")]
     public void CollectionWithdrawalFailsByAmount(double collected, string window)
     {
         JavaSide.WxBind = true;
