@@ -107,6 +107,8 @@ public static partial class Scenes
         Button testBtn = Btn(top, "TestBtn", 440, -260, "测试", null, 120, 120);
         Button freeGoldBtn = Btn(top, "FreeGoldBtn", -440, -260, "免费金币", null, 120, 120);
         Button freeWaterBtn = Btn(top, "FreeWaterBtn", -300, -260, "免费水滴", null, 120, 120);
+        GameObject protectBtn = Pic(top, "ProtectBtn", -160, -260, 120, 120, "防护罩");
+        GameObject doubleStealBtn = Pic(top, "DoubleStealBtn", -20, -260, 120, 120, "双倍偷取");
 
         // Bottom bar: seed shop, storehouse, kettle (watering); fruit flies to the storehouse,
         // water drops to the kettle.
@@ -129,7 +131,7 @@ public static partial class Scenes
         bgPanel1.SetActive(false);
 
         GameObject seedPar = Popup(panel, "SeedStorePar", "种子商店", true);
-        GameObject seedContent = Obj(seedPar, "Content", 0, 0, 800, 1100);
+        GameObject seedContent = Obj(seedPar, "Content", 0, 0, 800, 1100, typeof(VerticalLayoutGroup));
         Button seedClose = Btn(seedPar, "Close", 390, 640, "关闭", null, 100, 100);
         Text seedText = Label(seedPar, "Tip", 0, -620, "选择一颗种子种下吧");
 
@@ -169,7 +171,7 @@ public static partial class Scenes
             sellWindow[i] = win;
         }
         GameObject sellAll = Popup(panel, "SellAll", "一键售卖", false, 800, 1000);
-        GameObject appleList = Obj(sellAll, "List", 0, 100, 700, 500);
+        GameObject appleList = Obj(sellAll, "List", 0, 100, 700, 500, typeof(VerticalLayoutGroup));
         Text partRedWin = Label(sellAll, "TotalRed", -150, -250, "0");
         Text partGoldWin = Label(sellAll, "TotalGold", 150, -250, "0");
         GameObject allSellBut = Pic(sellAll, "SellBut", 0, -400, 200, 100, "全部卖出");
@@ -189,7 +191,7 @@ public static partial class Scenes
         Text lockText = Label(lockPar, "Text", 0, 0, "");
 
         GameObject newPerson = Popup(panel, "NewPersonMoney", "新人福利", true);
-        GameObject welfareContent = Obj(newPerson, "Content", 0, 0, 800, 1100);
+        GameObject welfareContent = Obj(newPerson, "Content", 0, 0, 800, 1100, typeof(VerticalLayoutGroup));
         GameObject newPersonClose = Pic(newPerson, "Close", 390, 640, 100, 100, "关闭");
 
         GameObject withDrawPanel = Popup(panel, "WithDrawPanel", "提现");
@@ -198,15 +200,15 @@ public static partial class Scenes
         Text redPackage = Label(withImage, "redPackage", 0, 40, "0");
         Label(redPackage.gameObject, "realMoney", 0, -60, "0.00元");
         Text day = Label(withDrawPanel, "Day", 0, 380, "");
-        GameObject withDrawContent = Obj(withDrawPanel, "Content", 0, -100, 800, 800);
+        GameObject withDrawContent = Obj(withDrawPanel, "Content", 0, -100, 800, 800, typeof(VerticalLayoutGroup));
         Button hisBtn = Btn(withDrawPanel, "HisBtn", -300, -620, "提现记录");
         Button welfareBtn = Btn(withDrawPanel, "WelfareBtn", 0, -620, "新人福利");
         Button bindBtn = Btn(withDrawPanel, "InviteBtn", 300, -620, "邀请好友");
 
         GameObject hisPanel = Popup(panel, "WithDrawHisPanel", "提现记录");
-        GameObject hisContent = Obj(hisPanel, "Content", 0, 0, 800, 1100);
+        GameObject hisContent = Obj(hisPanel, "Content", 0, 0, 800, 1100, typeof(VerticalLayoutGroup));
         GameObject invitePanel = Popup(panel, "InvitePanel", "邀请好友");
-        GameObject friendContent = Obj(invitePanel, "Content", 0, 0, 800, 1100);
+        GameObject friendContent = Obj(invitePanel, "Content", 0, 0, 800, 1100, typeof(VerticalLayoutGroup));
         GameObject dynamicPanel = Popup(panel, "DynamicPanel", "好友动态");
         GameObject dynamicContent = Obj(dynamicPanel, "Content", 0, 0, 800, 1100);
 
@@ -233,7 +235,7 @@ public static partial class Scenes
         Btn(limited, "Close", 340, 440, "关闭", () => { limitedPar.SetActive(false); bgPanel1.SetActive(false); }, 100, 100);
 
         GameObject collect = Popup(panel, "Collect", "收集有礼");
-        GameObject collectContent = Obj(collect, "Content", 0, 150, 800, 900);
+        GameObject collectContent = Obj(collect, "Content", 0, 150, 800, 900, typeof(VerticalLayoutGroup));
         GameObject drawBg = Obj(collect, "drawBg", 0, -450, 800, 200, typeof(Image));
         Label(drawBg, "drawText", -200, 0, "0元");
         Btn(drawBg, "withDrawBut", 250, 0, "提现");
@@ -385,6 +387,8 @@ public static partial class Scenes
         cp.m_FreeGoldBut = freeGoldBut;
         cp.m_FreeWater_Par = freeWater;
         cp.m_FreeWaterBut = freeWaterBut;
+        cp.m_ProtectBut = protectBtn;
+        cp.m_DoubleStealBut = doubleStealBtn;
         cp.m_Lock_Par = lockPar;
         cp.m_LockText = lockText;
         cp.m_getLevelBut = getLevelBut;

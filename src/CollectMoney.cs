@@ -122,26 +122,27 @@ public class CollectMoney : MonoBehaviour {
             int Id = 100606 + i;
             if (DataManager.isCollect[index] == false)
             {
+                // One claim listener per unclaimed row: the button shows once the row is full.
+                go.transform.Find("collectWRBtn").GetComponent<Button>().onClick.AddListener(() => {
+                    // Money is in cents. Example: a total of 150 shows "1.5元".
+                    DataManager.rewardTotalMoney += dMoney;
+                    DataManager.collectFruitNum[index] = 0;
+                    money_str = (DataManager.rewardTotalMoney / 100).ToString();
+                    m_collectWindow.transform.Find("drawBg/drawText").GetComponent<Text>().text = money_str + "元";
+                    go.transform.Find("levelSlider").gameObject.SetActive(false);
+                    go.transform.Find("collectWRBtn").gameObject.SetActive(false);
+                    go.transform.Find("collectHaved").gameObject.SetActive(true);
+                    Debug.Log("领取");
+                    DataManager.isCollect[index] = true;
+                    Debug.Log("SaveToLocal19--");
+                    RecordJson.Instance.SaveToLocal();
+                    NorroBexCallback.Instance.eventRidPost(Id.ToString(), 1);
+                });
                 if (values >= 100)
                 {
                     go.transform.Find("levelSlider").gameObject.SetActive(false);
                     go.transform.Find("collectWRBtn").gameObject.SetActive(true);
                     Debug.Log("领取");
-                    go.transform.Find("collectWRBtn").GetComponent<Button>().onClick.AddListener(() => {
-                        // Money is in cents. Example: a total of 150 shows "1.5元".
-                        DataManager.rewardTotalMoney += dMoney;
-                        DataManager.collectFruitNum[index] = 0;
-                        money_str = (DataManager.rewardTotalMoney / 100).ToString();
-                        m_collectWindow.transform.Find("drawBg/drawText").GetComponent<Text>().text = money_str + "元";
-                        go.transform.Find("levelSlider").gameObject.SetActive(false);
-                        go.transform.Find("collectWRBtn").gameObject.SetActive(false);
-                        go.transform.Find("collectHaved").gameObject.SetActive(true);
-                        Debug.Log("领取");
-                        DataManager.isCollect[index] = true;
-                        Debug.Log("SaveToLocal19--");
-                        RecordJson.Instance.SaveToLocal();
-                        NorroBexCallback.Instance.eventRidPost(Id.ToString(), 1);
-                    });
                 }
                 else
                 {
@@ -186,39 +187,13 @@ public class CollectMoney : MonoBehaviour {
                 m_Content.transform.Find("collect_" + index + "/levelSlider").GetComponent<Slider>().value = values / 100;
             }
         }
-        // Repeats the full check and adds one more claim listener on every call while full. After
-        // several calls, one tap pays the reward once for each listener.
-        if (DataManager.isCollect[index] == false && values >= 100)
-        {
-            m_Content.transform.Find("collect_" + index + "/levelSlider").gameObject.SetActive(false);
-            m_Content.transform.Find("collect_" + index + "/collectWRBtn").gameObject.SetActive(true);
-            int Id = 100606 + index;
-
-            Debug.Log("领取");
-            Double dMoney = double.Parse(jsonChange.list.AppointmentRed[index].Money);
-            string money_str = (dMoney / 100).ToString();
-            m_Content.transform.Find("collect_" + index + "/collectWRBtn").gameObject.GetComponent<Button>().onClick.AddListener(() =>
-            {
-                DataManager.rewardTotalMoney += dMoney;
-                DataManager.collectFruitNum[index] = 0;
-                money_str = (DataManager.rewardTotalMoney / 100).ToString();
-                m_collectWindow.transform.Find("drawBg/drawText").GetComponent<Text>().text = money_str + "元";
-                m_Content.transform.Find("collect_" + index + "/levelSlider").gameObject.SetActive(false);
-                m_Content.transform.Find("collect_" + index + "/collectWRBtn").gameObject.SetActive(false);
-                m_Content.transform.Find("collect_" + index + "/collectHaved").gameObject.SetActive(true);
-                DataManager.isCollect[index] = true;
-                RecordJson.Instance.SaveToLocal();
-                NorroBexCallback.Instance.eventRidPost(Id.ToString(), 1);
-            });
-
-        }
         RecordJson.Instance.SaveToLocal();
     }
 
 
     /// <summary>
     /// After a reward video, adds each entry's AppNum to its progress. A row that reaches full
-    /// hides both slider and button, and no claim listener is attached here.
+    /// shows its claim button in place of the slider, as a sale does.
     /// </summary>
     public void WatchAdUpdate()
     {
@@ -237,7 +212,7 @@ public class CollectMoney : MonoBehaviour {
                 if (values * 100 >= 100)
                 {
                     m_Content.transform.Find("collect_" + i + "/levelSlider").gameObject.SetActive(false);
-                    m_Content.transform.Find("collect_" + i + "/collectWRBtn").gameObject.SetActive(false);
+                    m_Content.transform.Find("collect_" + i + "/collectWRBtn").gameObject.SetActive(true);
                 }
                 else
                 {

@@ -38,6 +38,8 @@ public class ControlPanel : MonoBehaviour
     public GameObject m_SeedStoreClose;         //种子商店关闭按钮(m_seedStore_Par 内)
     public GameObject m_WareHouseClose;         //仓库关闭按钮(m_wareHouse_Par 内)
     public GameObject m_NewPersonMoneyClose;    //新人红包关闭按钮(m_NewPersonMoney_Par 内)
+    public GameObject m_ProtectBut;             //看视频领防护罩按钮
+    public GameObject m_DoubleStealBut;         //看视频领双倍偷取按钮
     [Header("弹窗")]
     public GameObject m_FreeGold_Par;           //金币不足弹窗,点弹窗本身关闭
     public GameObject m_FreeGoldBut;            //看视频领金币按钮(m_FreeGold_Par 内)
@@ -98,6 +100,8 @@ public class ControlPanel : MonoBehaviour
         UIEventListener.Get(PersonYinDao.Instance.m_YinDao1[7]).onClick += YinDaoLast;
         UIEventListener.Get(m_FreeGoldBut).onClick += delegate { NorroBexCallback.Instance.playNowRewardVideo(false, "freeGold"); };
         UIEventListener.Get(m_FreeWaterBut).onClick += delegate { NorroBexCallback.Instance.playNowRewardVideo(false, "freeWater"); };
+        UIEventListener.Get(m_ProtectBut).onClick += delegate { NorroBexCallback.Instance.playNowRewardVideo(false, "Protected"); };
+        UIEventListener.Get(m_DoubleStealBut).onClick += delegate { NorroBexCallback.Instance.playNowRewardVideo(false, "DoubleSteal"); };
         UIEventListener.Get(m_getLevelBut).onClick += delegate { NorroBexCallback.Instance.playNowRewardVideo(false, "BagGold_" + DataManager.level); };
         UIEventListener.Get(m_FreeGold_Par).onClick += Hide;
         UIEventListener.Get(m_FreeWater_Par).onClick += Hide;
@@ -129,6 +133,7 @@ public class ControlPanel : MonoBehaviour
         m_TotalGlod.text = DataManager.TotalGlod.ToString();
         m_TotalWater.text = DataManager.TotalWater.ToString();
         ShowLevel(DataManager.level);
+        NorroBexCallback.Instance.showRPMoney();
     }
 
     void Hide(GameObject g)
@@ -208,8 +213,8 @@ public class ControlPanel : MonoBehaviour
         if (AtYinDao(4))
         {
             // A restart replays ChangeYinDao(4), which opens the storehouse again.
-            PersonYinDao.Instance.ChangeYinDao(g, 4);
             DataManager.YinDaoId = 4;
+            PersonYinDao.Instance.ChangeYinDao(g, 4);
         }
     }
 
@@ -381,10 +386,17 @@ public class ControlPanel : MonoBehaviour
         GetSlider();
     }
 
+    //双倍偷取:名字含"双倍"的道具,加 PropsFrequency 次
     public void PlayVideoCallBackDoubleSteal()
     {
-        DataManager.Steal_two += 1;
-        NorroBexCallback.Instance.showToast("获得一次双倍偷取");
+        Props prop = jsonChange.list.Props.Find(p => p.PropsName.IndexOf("双倍") >= 0);
+        if (prop == null)
+        {
+            Debug.Log("没有双倍偷取道具");
+            return;
+        }
+        DataManager.Steal_two += int.Parse(prop.PropsFrequency);
+        NorroBexCallback.Instance.showToast("获得" + prop.PropsFrequency + "次双倍偷取");
         RecordJson.Instance.SaveToLocal();
     }
 

@@ -45,6 +45,7 @@ public class CreateJson : MonoBehaviour
         sr.Close();
         sr.Dispose();
         LitJson.JsonData dataPerson = LitJson.JsonMapper.ToObject(data);
+        listGeneral.Clear();
         for (int i = 0; i < dataPerson["General"].Count; i++)
         {
             // Each General is created with no arguments. Filling listGeneral must happen inside

@@ -115,7 +115,7 @@ public class InviteFriend : MonoBehaviour
 				UnityEngine.Debug.Log(string.Concat(dataF["Friends"][i]["invite_num"]));
 				UnityEngine.Debug.Log(string.Concat(dataF["Friends"][i]["FriendsNum"]));
 				// Compared as text, so "5" and "5.0" count as different.
-				if (string.Concat(dataF["Friends"][i]["invite_num"]) != string.Concat(dataF["Friends"][i]["FriendsNum"]))
+				if (string.Concat(dataF["Friends"][i]["invite_num"]) == string.Concat(dataF["Friends"][i]["FriendsNum"]))
 				{
 					gameObject.transform.Find("withDrawButton").GetComponent<Button>().transform.Find("friendBtnText").GetComponent<Text>().text = "提现";
 					Button inviteBtn = gameObject.transform.Find("withDrawButton").GetComponent<Button>();

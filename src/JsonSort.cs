@@ -97,10 +97,14 @@ public class JsonSort : MonoBehaviour
 
         else if (jobj.Type == JTokenType.Array)
         {
-            // Every array element is treated as an object of properties. Arrays of plain values
-            // would fail when read as JProperty.
+            // An element that is an object has its keys sorted; any other element is kept as it is.
             foreach (var impitem in list)
             {
+                if (impitem.Type != JTokenType.Object && obj.Type == JTokenType.Array)
+                {
+                    (obj as JArray).Add(impitem);
+                    continue;
+                }
                 var childlist = impitem.ToList();
                 var childKeys = new List<string>();
                 foreach (var item in childlist)
@@ -124,20 +128,13 @@ public class JsonSort : MonoBehaviour
                     if (item.First.Type == JTokenType.Object)//下层还是Jsonobject的时候
                     {
                         var jobj0 = new JObject();
-                        (obj as JObject).Add(jp.Name, jobj0);
+                        orderjobj.Add(jp.Name, jobj0);
                         SortJson(item.First, jobj0);
                     }
                     else if (item.First.Type == JTokenType.Array)//为Json数组时候
                     {
                         var jobj0 = new JArray();
-                        if (obj.Type == JTokenType.Object)
-                        {
-                            (obj as JObject).Add(jp.Name, jobj0);
-                        }
-                        else if (obj.Type == JTokenType.Array)
-                        {
-                            (obj as JArray).Add(jobj0);
-                        }
+                        orderjobj.Add(jp.Name, jobj0);
                         SortJson(item.First, jobj0);
                     }
                     else if (impitem.First.Type != JTokenType.Object && impitem.First.Type != JTokenType.Array)

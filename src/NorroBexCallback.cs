@@ -362,8 +362,8 @@ public class NorroBexCallback : MonoBehaviour
             // reward_close callback arrives, not here.
             playNowRewardVideo(false, "timeReward");
             Debug.Log("领取,播放视频");
-            // The counter can reach timeRewardMoney.Count, one past the last valid index. Lines
-            // that index with timeRewardDays then fail on the next read.
+            // The counter reaches timeRewardMoney.Count after the last amount; handleVideoLoc then
+            // hides the button instead of reading the next day's amount.
             if (DataManager.timeRewardDays < DataManager.timeRewardMoney.Count)
             {
                 DataManager.timeRewardDays++;
@@ -463,12 +463,19 @@ public class NorroBexCallback : MonoBehaviour
 
             controlPanel.m_LimitedTimeReward.transform.Find("getMoneyBut/Image").gameObject.SetActive(false);
 
-            // Indexes timeRewardMoney with timeRewardDays directly. Once ItimeDay has moved the
-            // counter to Count, this throws ArgumentOutOfRange for a List.
-            controlPanel.m_LimitedTimeReward.transform.Find("lrImageSale/lrTitleText").GetComponent<Text>().text =
-                    "明日登录即可领取" + (DataManager.timeRewardMoney[DataManager.timeRewardDays] / 100).ToString()+"元";
-            controlPanel.m_LimitedTimeReward.transform.Find("lrImageSale/Text").GetComponent<Text>().text =
-              (DataManager.timeRewardMoney[DataManager.timeRewardDays] / 100).ToString() + "元";
+            // After the last amount there is no next day to show: the button is hidden, as in
+            // ItimeDay and RecordJson.ReadJson.
+            if (DataManager.timeRewardDays >= DataManager.timeRewardMoney.Count)
+            {
+                controlPanel.m_Bth_LimitedTimeReward.SetActive(false);
+            }
+            else
+            {
+                controlPanel.m_LimitedTimeReward.transform.Find("lrImageSale/lrTitleText").GetComponent<Text>().text =
+                        "明日登录即可领取" + (DataManager.timeRewardMoney[DataManager.timeRewardDays] / 100).ToString()+"元";
+                controlPanel.m_LimitedTimeReward.transform.Find("lrImageSale/Text").GetComponent<Text>().text =
+                  (DataManager.timeRewardMoney[DataManager.timeRewardDays] / 100).ToString() + "元";
+            }
 
             Debug.Log("SaveToLocal6");
 

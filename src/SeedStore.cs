@@ -204,6 +204,9 @@ public class SeedStore : MonoBehaviour
                 {
                     if (seedAttributes[listSeed[i]].BuyType == "1" || seedAttributes[listSeed[i]].BuyType == "2")    //点币或红包
                     {
+                        listSeed[i].transform.FindChild("seedVideo").gameObject.active = false;
+                        listSeed[i].transform.FindChild("appImage/lockImage").GetComponent<RawImage>().enabled = false;
+                        listSeed[i].transform.Find("appImage/lockImage/Image").GetComponent<RawImage>().enabled = false;
                         if (DataManager._isHavaTree)
                         {
                             if (DataManager.isPlant[i] == -1)                  //如果现在植株的种类有这个
@@ -448,6 +451,7 @@ public class SeedStore : MonoBehaviour
             // This branch runs the same purchase as the other two, but it first changes the YinDao
             // step and posts event "70002", even if the purchase then fails.
             DataManager.YinDaoId=2;
+            PersonYinDao.Instance.CloseBut(2);
             CircleShaderController.Instance.Setcircle(2);
             NorroBexCallback.Instance.eventRidPost("70002", 1);
             //判断是否已经种植

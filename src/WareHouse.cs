@@ -157,6 +157,7 @@ public class WareHouse : MonoBehaviour
         if (!DataManager.IsOverYinDao)
         {
             DataManager.YinDaoId = 5;
+            PersonYinDao.Instance.CloseBut(6);
             EventPenetrate.Instance.target = PersonYinDao.Instance.m_YinDao1[6].GetComponent<RawImage>();
             m_Part_TotalRedBag[0].text = (DataManager._GuoShiNum[i] * float.Parse(jsonChange.list.Seed_Shop[i].SellPriceRed)).ToString();
             m_Part_TotalGlod[0].text = (DataManager._GuoShiNum[i] * float.Parse(jsonChange.list.Seed_Shop[i].SellPriceGold)).ToString();
@@ -198,6 +199,7 @@ public class WareHouse : MonoBehaviour
             controlPanel.m_getLevel_Par.SetActive(false);           
             controlPanel.m_wareHouse_Par.SetActive(false);
             DataManager.YinDaoId = 6;
+            PersonYinDao.Instance.CloseBut(7);
             EventPenetrate.Instance.target = PersonYinDao.Instance.m_YinDao1[7].GetComponent<RawImage>();
         }
 

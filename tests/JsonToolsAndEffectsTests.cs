@@ -60,14 +60,16 @@ public class JsonToolsAndEffectsTests : Harness
         Assert.True(Called(call));
     }
 
-    [Fact]
-    public void SortJsonOrdersKeysOfNestedObjectsAndArrayItems()
+    [Theory]
+    [InlineData("{\"b\":1,\"a\":{\"d\":[{\"y\":1,\"x\":\"2\"},{\"k\":true,\"j\":null}],\"c\":3}}", "{\"a\":{\"c\":3,\"d\":[{\"x\":\"2\",\"y\":1},{\"j\":null,\"k\":true}]},\"b\":1}")]
+    [InlineData("{\"n\":[3,1,2],\"a\":\"x\"}", "{\"a\":\"x\",\"n\":[3,1,2]}")]
+    [InlineData("{\"list\":[{\"b\":{\"y\":1,\"x\":2},\"a\":1}]}", "{\"list\":[{\"a\":1,\"b\":{\"x\":2,\"y\":1}}]}")]
+    [InlineData("{\"list\":[{\"b\":[{\"d\":1,\"c\":2}],\"a\":1}]}", "{\"list\":[{\"a\":1,\"b\":[{\"c\":2,\"d\":1}]}]}")]
+    public void SortJsonOrdersKeysOfNestedObjectsAndArrayItems(string json, string expected)
     {
-        string json = "{\"b\":1,\"a\":{\"d\":[{\"y\":1,\"x\":\"2\"},{\"k\":true,\"j\":null}],\"c\":3}}";
-
         string sorted = JsonSort.SortJson(JsonSort.ReadJSON(json), null);
 
-        Assert.Equal("{\"a\":{\"c\":3,\"d\":[{\"x\":\"2\",\"y\":1},{\"j\":null,\"k\":true}]},\"b\":1}", sorted);
+        Assert.Equal(expected, sorted);
     }
 
     [Fact]
@@ -82,6 +84,11 @@ public class JsonToolsAndEffectsTests : Harness
         Assert.Equal("[3,9]", CreateJson.listGeneral[0].WaterNum);
         Assert.Equal(3, CreateJson.WaterNum_min);
         Assert.Equal(9, CreateJson.WaterNum_max);
+
+        File.WriteAllText(path, "{\"General\":[{\"WaterNum\":\"[7,42]\"}]}");
+        CreateJson.Instance.ReadJson(path);
+        Assert.Equal(7, CreateJson.WaterNum_min);
+        Assert.Equal(42, CreateJson.WaterNum_max);
     }
 
     [Theory]

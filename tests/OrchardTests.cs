@@ -155,6 +155,12 @@ public class OrchardTests : Harness
         Assert.False(Shown(Shop + "橙子/seedVideo"));
         Assert.Equal("橙子已解锁", Text("Canvas/Panel/Lock/Text"));
         Assert.Equal(-1, DataManager.isvideoLock[3]);
+
+        Restart();
+        Tap("Canvas/Bottom/SeedStoreBut");
+        Assert.True(Shown(Shop + "橙子/seed"));
+        Assert.False(Shown(Shop + "橙子/seedVideo"));
+        Assert.False(Find(Shop + "橙子/appImage/lockImage").GetComponent<RawImage>().enabled);
     }
 
     [Fact]

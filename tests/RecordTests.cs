@@ -32,22 +32,25 @@ public class RecordTests : Harness
         Assert.True(Engine.Tap(Find("Canvas/Bottom/warehouseBtn")));
     }
 
-    [Fact]
-    public void TutorialResumesAtTheRecordedStep()
+    [Theory]
+    [InlineData(2, "Canvas/Bottom/Kettle")]
+    [InlineData(5, "Canvas/Panel/WareHousePar/GuoShi0/sellBut")]
+    public void TutorialResumesAtTheRecordedStep(int steps, string target)
     {
+        string[] targets = { "Canvas/Bottom/SeedStoreBut", "Canvas/Panel/SeedStorePar/Content/苹果/seed", "Canvas/Bottom/Kettle", "Canvas/TotalPanel/Orchard/Tree", "Canvas/Bottom/warehouseBtn" };
         StartMain();
-        Tap("Canvas/Bottom/SeedStoreBut");
-        Engine.Run(0.5f);
-        Tap("Canvas/Panel/SeedStorePar/Content/苹果/seed");
-        Engine.Run(0.5f);
+        for (int i = 0; i < steps; i++)
+        {
+            Tap(targets[i]);
+            Engine.Run(1);
+        }
 
         Restart();
 
         Assert.Equal(0f, Find("Canvas/YinDaoPage").transform.localPosition.y);
-        Assert.True(Shown("Canvas/YinDaoPage/Hint2"));
+        Assert.True(Shown("Canvas/YinDaoPage/Hint" + steps));
         Assert.False(Engine.Tap(Find("Canvas/Bottom/SeedStoreBut")));
-        Assert.True(Engine.Tap(Find("Canvas/Bottom/Kettle")));
-        Assert.Equal("100.00%", Text("Canvas/TotalPanel/Orchard/GrowthSlider/Text"));
+        Assert.True(Engine.Tap(Find(target)));
     }
 
     [Theory]

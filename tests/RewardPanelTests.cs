@@ -55,12 +55,19 @@ public class RewardPanelTests : Harness
         Assert.True(Called("getWxBind()"));
     }
 
-    [Fact]
-    public void CollectionRow_CanBeClaimedOnceFullAtOneHundredPercent()
+    [Theory]
+    [InlineData(0)]
+    [InlineData(1)]
+    public void CollectionRow_FilledBySalesOrVideos_PaysOnceWhenClaimed(int videos)
     {
-        SellApples(19);
+        SellApples(19 - 5 * videos);
         Assert.False(Find(Collect + "Content/collect_0/collectWRBtn").activeSelf);
-        Assert.Equal("95%", Text(Collect + "Content/collect_0/levelSlider/fruitRatio"));
+        SellApples(1);
+        for (int i = 0; i < videos; i++)
+        {
+            Reward("collection");
+        }
+        Assert.True(Find(Collect + "Content/collect_0/collectWRBtn").activeSelf);
         SellApples(1);
         Tap("Canvas/Top/CollectBtn");
 
@@ -81,9 +88,12 @@ public class RewardPanelTests : Harness
         Tap("Canvas/Top/WithDrawBtn");
         Assert.True(Called("getWxBind()"));
         Assert.False(Shown("Canvas/Panel/WithDrawPanel"));
+        DataManager.TotalRedBag = 1000;
         Tap("Canvas/Top/WithDrawBtn");
+        Engine.Frame();
 
         Assert.True(Shown("Canvas/Panel/WithDrawPanel"));
+        Assert.Equal("1000", Text("Canvas/Panel/WithDrawPanel/with/RawImage/redPackage"));
         Assert.Equal("0.3元", Text(Withdraw + "withDraw0/Image/Text"));
         Tap("Canvas/Panel/WithDrawPanel/HisBtn");
         Assert.True(Shown("Canvas/Panel/WithDrawHisPanel"));
@@ -159,8 +169,8 @@ public class RewardPanelTests : Harness
     [InlineData(1, "提现", "3/3", "getGameWithDraw(22, Friends)")]
     [InlineData(2, "提现", "5/5", "Canvas/Panel/Drawing")]
     [InlineData(3, "去邀请", "2/10", "getWxShared()")]
-    [InlineData(4, "提现", "4/15", "Canvas/Panel/Drawing")]
-    [InlineData(5, "去邀请", "20/20", "getWxShared()")]
+    [InlineData(4, "去邀请", "4/15", "getWxShared()")]
+    [InlineData(5, "提现", "20/20", "Canvas/Panel/Drawing")]
     [InlineData(6, "去邀请", "0/30", "getWxShared()")]
     public void InviteTier_ShowsItsProgressAndItsButtonActsOnIt(int row, string button, string progress, string expect)
     {

@@ -79,14 +79,17 @@ public class SdkCallbackTests : Harness
     }
 
     [Theory]
-    [InlineData("Protected", "防护罩已开启3600秒")]
-    [InlineData("DoubleSteal", "获得一次双倍偷取")]
-    public void PropVideoIsToldByToast(string location, string toast)
+    [InlineData("ProtectBtn", "Protected", "防护罩已开启3600秒")]
+    [InlineData("DoubleStealBtn", "DoubleSteal", "获得3次双倍偷取")]
+    public void PropVideoIsAskedForByItsButtonAndToldByToast(string button, string location, string toast)
     {
+        Tap("Canvas/Top/" + button);
+        Assert.True(Called("playfromRewardVideo(" + location + ", C)"));
+
         Reward(location);
 
         Assert.True(Called("showToast(" + toast + ")"));
-        Assert.Equal(location == "DoubleSteal" ? 1 : 0, DataManager.Steal_two);
+        Assert.Equal(location == "DoubleSteal" ? 3 : 0, DataManager.Steal_two);
         Assert.Equal(location == "Protected", ControlPanel.ProtectTime > 3590);
     }
 

@@ -43,6 +43,25 @@ public class TimedRewardAndPiggyBankTests : Harness
     }
 
     [Fact]
+    public void LastTimedRewardIsPaidAndSavedAndHidesTheButton()
+    {
+        for (int day = 0; day < 3; day++)
+        {
+            Tap("Canvas/Top/TimeRewardBtn");
+            Tap(Limited + "getMoneyBut");
+            NextDay();
+            Tap(Limited + "getMoneyBut");
+            Reward("timeReward");
+        }
+        Assert.Equal(800, DataManager.rewardTotalMoney);
+        Assert.False(Shown("Canvas/Top/TimeRewardBtn"));
+
+        Restart();
+        Assert.Equal(800, DataManager.rewardTotalMoney);
+        Assert.False(Shown("Canvas/Top/TimeRewardBtn"));
+    }
+
+    [Fact]
     public void PiggyBankCoinsFromVideosAreClaimedTheNextDay()
     {
         Reward("freeWater");

@@ -18,6 +18,7 @@ public class TutorialAndTestPanelTests : Harness
         {
             Assert.False(Engine.Tap(Find("Canvas/Top/SettingBtn")), "step " + i);
             Tap(steps[i]);
+            Assert.True(Shown("Canvas/YinDaoPage/Hint" + (i + 1)), "hint after step " + i);
             Engine.Run(1);
         }
         Tap("Canvas/Panel/NewPersonMoney/Close");
@@ -27,6 +28,16 @@ public class TutorialAndTestPanelTests : Harness
         Assert.True(DataManager.TotalRedBag > 0);
         Assert.False(Shown("Canvas/Panel/NewPersonMoney"));
         Assert.True(Engine.Tap(Find("Canvas/Top/SettingBtn")));
+    }
+
+    [Fact]
+    public void FirstSeedStepRefusesAnotherSeedsBuyButton()
+    {
+        StartMain();
+        Tap("Canvas/Bottom/SeedStoreBut");
+
+        Assert.False(Engine.Tap(Find("Canvas/Panel/SeedStorePar/Content/梨子/seed")));
+        Assert.True(Shown("Canvas/YinDaoPage/Hint1"));
     }
 
     [Fact]

@@ -6,7 +6,7 @@
 // first Update. Awake waits until the object is first active; OnEnable/OnDisable follow activation.
 // Deactivating an object stops its coroutines (as Unity); destroying it does too.
 // A frame: Time; pending Starts; Tick (tweens); Update; coroutines; Invoke timers; LateUpdate;
-// end-of-frame Destroy; a pending LoadSceneAsync.
+// end-of-frame Destroy; layout groups; a pending LoadSceneAsync.
 //
 // Tap hit test (screen-space overlay: world position == screen point). The tap point is the centre
 // of the tapped object. A raycast filter blocks the tap when its object comes later in hierarchy
@@ -91,6 +91,8 @@ namespace UnityEngine
                 if (!b.destroyed && b.started && b.isActiveAndEnabled) Call(b, "LateUpdate");
             while (toDestroy.Count > 0) { var o = toDestroy[0]; toDestroy.RemoveAt(0); DestroyNow(o); }
             Sweep();
+            foreach (var b in behaviours.ToArray())
+                if (b is UI.VerticalLayoutGroup g && !b.destroyed && b.isActiveAndEnabled) g.SetLayoutVertical();
             if (pendingScene != null) { var s = pendingScene; pendingScene = null; LoadScene(s); }
         }
 

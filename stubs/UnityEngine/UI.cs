@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's UI and events: UnityEngine.UI (Text, Image, RawImage, Button, Slider),
 // UnityEngine.Events (UnityAction, UnityEvent), UnityEngine.EventSystems (pointer handlers, EventSystem)
-// and UnityEngine.SceneManagement (SceneManager.LoadSceneAsync, done by Engine on the next frame).
+// VerticalLayoutGroup, and UnityEngine.SceneManagement (SceneManager.LoadSceneAsync, done by Engine on the next frame).
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -118,6 +118,30 @@ namespace UnityEngine.UI
         public virtual void OnPointerClick(PointerEventData eventData)
         {
             if (isActiveAndEnabled && m_Interactable) m_OnClick.Invoke();
+        }
+    }
+
+    /// <summary>
+    /// Places the active children one under another from the top, centred, spacing apart: when
+    /// enabled, and after each frame's Destroys (Unity rebuilds layouts before it draws).
+    /// </summary>
+    public class VerticalLayoutGroup : MonoBehaviour
+    {
+        public float spacing;
+
+        void OnEnable() => SetLayoutVertical();
+
+        public void SetLayoutVertical()
+        {
+            float top = ((RectTransform)transform).sizeDelta.y / 2;
+            for (int i = 0; i < transform.childCount; i++)
+            {
+                var child = (RectTransform)transform.GetChild(i);
+                if (!child.gameObject.activeSelf) continue;
+                float h = child.sizeDelta.y * child.localScale.y;
+                child.localPosition = new Vector3(0, top - h / 2, child.localPosition.z);
+                top -= h + spacing;
+            }
         }
     }
 
