@@ -1,6 +1,6 @@
-// Stand-in for the Unity engine's UI and events: UnityEngine.UI (Text, Image, RawImage, Button, Slider),
-// UnityEngine.Events (UnityAction, UnityEvent), UnityEngine.EventSystems (pointer handlers, EventSystem)
-// VerticalLayoutGroup, and UnityEngine.SceneManagement (SceneManager.LoadSceneAsync, done by Engine on the next frame).
+// Stand-in for the Unity engine's UI and events: UnityEngine.UI (Text, Image, RawImage, Button, Slider,
+// VerticalLayoutGroup), UnityEngine.Events (UnityAction, UnityEvent), UnityEngine.EventSystems (pointer
+// handlers, EventSystem) and UnityEngine.SceneManagement (SceneManager.LoadSceneAsync, done by Engine on the next frame).
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
