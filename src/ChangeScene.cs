@@ -45,6 +45,8 @@ public class ChangeScene : MonoBehaviour {
 
     public static ChangeScene Instance = null;
     private int fruitsNum;
+    [HideInInspector]
+    public string stealResetDay;   //上次重置偷取次数的日期
 
     void Awake()
     {
@@ -66,6 +68,7 @@ public class ChangeScene : MonoBehaviour {
 
         UIEventListener.Get(m_PlayVideo).onClick += PlayVideo;
         UIEventListener.Get(m_TreeImage.gameObject).onClick += GetFruits;
+        stealResetDay = DateTime.Now.ToShortDateString();
     }
 
 
@@ -434,21 +437,16 @@ public class ChangeScene : MonoBehaviour {
     }
 
     /// <summary>
-    /// The daily reset fires only if a frame lands in the exact second 00:00:00, and it may fire on
-    /// several frames in that second. It sets tries to StealTimes rather than adding to them.
+    /// The daily reset fires once, on the first frame of a new day, also when no frame ran at
+    /// midnight (the app paused). It sets tries to StealTimes rather than adding to them.
     /// </summary>
     public void Update()
     {
-        if (DateTime.Now.Hour == 0)
+        if (stealResetDay != DateTime.Now.ToShortDateString())
         {
-            if (DateTime.Now.Minute == 0)
-            {
-                if (DateTime.Now.Second == 0)
-                {
-                    DataManager.recordStealTimes = (int.Parse(jsonChange.list.General.StealTimes));
-                    RecordJson.Instance.SaveToLocal();
-                }
-            }
+            stealResetDay = DateTime.Now.ToShortDateString();
+            DataManager.recordStealTimes = (int.Parse(jsonChange.list.General.StealTimes));
+            RecordJson.Instance.SaveToLocal();
         }
         
         // Clamps negative counts so that the label never shows below zero.

@@ -168,12 +168,15 @@ public class InviteFriend : MonoBehaviour
 	private IEnumerator SetPos(JsonData dataF)
 	{
 		yield return new WaitForSeconds(1f);
-		int count = dataF["Friends"].Count;
-		for (int i = 0; i < dataF["Friends"].Count; i++)
+		int count = this.m_Content.transform.childCount;
+		int moved = 0;
+		for (int i = 0; i < count - moved; i++)
 		{
 			if (this.m_Content.transform.GetChild(i).Find("withDrawButton/friendBtnText").GetComponent<Text>().text == "已提现")
 			{
 				this.m_Content.transform.GetChild(i).SetSiblingIndex(count - 1);
+				moved++;
+				i--;
 			}
 		}
 		base.StopAllCoroutines();

@@ -616,7 +616,11 @@ public class NorroBexCallback : MonoBehaviour
     {
         WWW www = new WWW(path);
         yield return www;
-        controlPanel.m_UserHead.texture = www.texture;
+        if (string.IsNullOrEmpty(www.error))
+        {
+            controlPanel.m_UserHead.texture = www.texture;
+        }
+        www.Dispose();
     }
 
     #endregion

@@ -18,16 +18,20 @@ public class PersonWelfare : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // h is read once, so every withdrawn row is moved to index h - 1, the last slot. Rows
-        // skipped over after a move are picked up on later frames.
+        // h is read once, so every withdrawn row is moved to index h - 1, the last slot. After a
+        // move index i is looked at again and the moved rows are not, so withdrawn rows keep their
+        // order and a list already in order stays as it is.
         int h = m_Content.transform.childCount;
-        for (int i = 0; i < m_Content.transform.childCount; i++)
+        int moved = 0;
+        for (int i = 0; i < h - moved; i++)
         {
             // Every row under m_Content must have a "haveDraw" child, or Find returns null and
             // this line throws.
             if (m_Content.transform.GetChild(i).Find("haveDraw").gameObject.active == true)
             {
                 m_Content.transform.GetChild(i).SetSiblingIndex(h - 1);
+                moved++;
+                i--;
             }
         }
     }
@@ -151,7 +155,7 @@ public class PersonWelfare : MonoBehaviour
                 gameObject.transform.Find("drawButton").GetComponent<Button>().onClick.AddListener(delegate {
                     NorroBexCallback.Instance.showToast("提现上一档位，可立即提现");
                 });
-                gameObject.transform.Find("drawText").GetComponent<Text>().text = "<color=#ff8200>提现</color>上一档后<color=#ff8200>可立即提现可立即提现</color>";
+                gameObject.transform.Find("drawText").GetComponent<Text>().text = "<color=#ff8200>提现</color>上一档后<color=#ff8200>可立即提现</color>";
             }
         }
         // Sorting is deferred because freshly instantiated rows may not be laid out yet.
@@ -166,11 +170,14 @@ public class PersonWelfare : MonoBehaviour
         Debug.Log("m_Content子物体数量"+ h);
         // Indexes children by tier count, which assumes m_Content holds exactly these rows. Extra
         // children or fewer rows would shift or break the lookup.
-        for (int i = 0; i < dataP["Welfare"].Count; i++)
+        int moved = 0;
+        for (int i = 0; i < h - moved; i++)
         {
             if (m_Content.transform.GetChild(i).Find("haveDraw").gameObject.active == true)
             {
                 m_Content.transform.GetChild(i).SetSiblingIndex(h - 1);
+                moved++;
+                i--;
             }
         }
         // Also stops any other coroutines running on this component.

@@ -13,6 +13,7 @@ public class SaveMoney : MonoBehaviour
     public GameObject RedBag_end;
 
     private Vector3 v;
+    private string collectDay;
 
     void Awake()
     {
@@ -21,6 +22,7 @@ public class SaveMoney : MonoBehaviour
 
     private void OnEnable()
     {
+        UIEventListener.Get(m_Save_But, 2).onIntClick -= checkBut;
         UIEventListener.Get(m_Save_But, 2).onIntClick += checkBut;
     }
 
@@ -79,12 +81,13 @@ public class SaveMoney : MonoBehaviour
         }
         if (System.DateTime.Now.Hour==0)
         {
-            // Update runs every frame, so within second 00:00:00 this can fire several times, each
-            // starting another fly-and-collect pass.
+            // Update runs every frame, so within second 00:00:00 this is reached several times;
+            // collectDay lets only the first of them start the fly-and-collect pass.
             if (System.DateTime.Now.Minute==0)
             {
-                if (System.DateTime.Now.Second==0)
+                if (System.DateTime.Now.Second==0 && collectDay != System.DateTime.Now.ToShortDateString())
                 {
+                    collectDay = System.DateTime.Now.ToShortDateString();
                     checkBut(null,2);
                 }
             }

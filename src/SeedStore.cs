@@ -947,8 +947,8 @@ public class SeedStore : MonoBehaviour
     //初始化果树，获取种子商店的所有树木
     public void InitSeed()
     {
-        // This guard keeps a second call from building duplicate rows. m_GetGame.Add would also
-        // throw on a repeated seed name.
+        // This guard keeps a second call from building duplicate rows and adding the rows' click
+        // handlers again. m_GetGame.Add would also throw on a repeated seed name.
         if (!isHaveSeed)
         {
             for (int i = 0; i < jsonChange.list.Seed_Shop.Count; i++)
@@ -1065,12 +1065,12 @@ public class SeedStore : MonoBehaviour
                 this.m_GetGame.Add(Obj.name, Obj);
             }
             isHaveSeed = true;
+            getSeed();
         }
         else
         {
             Debug.Log("已种植");
         }
-        getSeed();
         // This runs even when the rows already exist, so listSeed[0] must exist. The first row's
         // seed button becomes the target at index 1.
         PersonYinDao.Instance.m_YinDao1[1] = listSeed[0].transform.FindChild("seed").gameObject;
@@ -1083,6 +1083,8 @@ public class SeedStore : MonoBehaviour
         DirectoryInfo d = new DirectoryInfo(url);
         DirectoryInfo[] mydir = d.GetDirectories();
         FileInfo[] info = d.GetFiles("*.PNG");
+        filePaths.Clear();
+        fileName.Clear();
 
         string[] files = Directory.GetFiles(url, "*.PNG");
         for (int i = 0; i < files.Length; i++)

@@ -7,12 +7,15 @@ public class TreeAni : MonoBehaviour
 
     private void OnEnable()
     {
+        UIEventListener.Get(gameObject).onClick -= SetAni;
         UIEventListener.Get(gameObject).onClick += SetAni;   
     }
 
     public void SetAni(GameObject go)
     {
-        // Update(0) makes the animator re-evaluate its state at once without advancing time.
+        // Plays the tree state from its start; Update(0) makes the animator re-evaluate it at once
+        // without advancing time.
+        animator.Play(name, 0, 0f);
         animator.Update(0);
     }
 }

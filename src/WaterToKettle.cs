@@ -16,8 +16,9 @@ public class WaterToKettle : MonoBehaviour {
 	void OnEnable () {
 		m_Target = GameObject.Find ("Kettle");
 		m_Target1 = GameObject.Find ("Kettle1");
-		// The handler is added with += every time the object is enabled, so re-enabling it adds
-		// another handler, and one tap would add the water more than once.
+		// Removed before it is added, so re-enabling the drop keeps one handler and one tap adds the
+		// water once.
+		UIEventListener.Get (this.gameObject).onClick -= MoveToKettle;
 		UIEventListener.Get (this.gameObject).onClick += MoveToKettle;
 	}
 

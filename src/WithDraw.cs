@@ -23,13 +23,16 @@ public class WithDraw : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // As in PersonWelfare, withdrawn rows are pushed to the last slot each frame.
+        // As in PersonWelfare, withdrawn rows are pushed to the last slot each frame, in their order.
         int h = m_Content.transform.childCount;
-        for (int i = 0; i < m_Content.transform.childCount; i++)
+        int moved = 0;
+        for (int i = 0; i < h - moved; i++)
         {
             if (m_Content.transform.GetChild(i).Find("haveDraw").gameObject.active == true)
             {
                 m_Content.transform.GetChild(i).SetSiblingIndex(h - 1);
+                moved++;
+                i--;
             }
         }
     }
@@ -139,16 +142,19 @@ public class WithDraw : MonoBehaviour
                 });
             }
         }
-        // Uses the tier count, not childCount, as the target index. Rows from an earlier call stay
-        // ahead of it.
+        // Uses the tier count, not childCount, as the target index and the number of rows looked
+        // at. Rows from an earlier call stay ahead of it; Update sorts them all on the next frame.
         int h = dataW["Withdraw"].Count;
         Debug.Log("子物体数量" + h);
         // Sorts immediately, unlike PersonWelfare, which waits a second before sorting.
-        for (int i = 0; i < m_Content.transform.childCount; i++)
+        int moved = 0;
+        for (int i = 0; i < h - moved; i++)
         {
             if (m_Content.transform.GetChild(i).Find("haveDraw").gameObject.active == true)
             {
                 m_Content.transform.GetChild(i).SetSiblingIndex(h - 1);
+                moved++;
+                i--;
             }
         }
     }

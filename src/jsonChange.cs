@@ -72,11 +72,11 @@ public class jsonChange : MonoBehaviour
     public IEnumerator IReadJson(string path)
     {
         FileInfo jsonFile = new FileInfo(path);
-        // A missing file is created empty so the reader below does not throw. The empty text then
-        // fails to parse and falls through to the cached copy.
+        // A missing file is created empty (and closed) so the reader below does not throw. The empty
+        // text then fails to parse and falls through to the cached copy.
         if (!File.Exists(path))
         {
-            jsonFile.CreateText();
+            jsonFile.CreateText().Close();
         }
         StreamReader reader = new StreamReader(path);
         yield return reader;
@@ -263,7 +263,7 @@ public class jsonChange : MonoBehaviour
         FileInfo jsonFile = new FileInfo(path);
         if (!File.Exists(path))
         {
-            jsonFile.CreateText();
+            jsonFile.CreateText().Close();
         }
         StreamReader reader = new StreamReader(path);
         string data_0 = reader.ReadToEnd();
@@ -292,7 +292,7 @@ public class jsonChange : MonoBehaviour
         FileInfo jsonFile = new FileInfo(path);
         if (!File.Exists(path))
         {
-            jsonFile.CreateText();
+            jsonFile.CreateText().Close();
         }
         StreamReader reader = new StreamReader(path);
         string data_0 = reader.ReadToEnd();

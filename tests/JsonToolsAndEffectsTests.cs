@@ -138,6 +138,20 @@ public class JsonToolsAndEffectsTests : Harness
     }
 
     [Fact]
+    public void TapOnTheTreePlaysItsAnimation()
+    {
+        StartMain();
+        SkipTutorial();
+        GameObject tree = Find("Canvas/TotalPanel/Orchard/Tree");
+        tree.SetActive(false);
+        tree.SetActive(true);
+
+        Tap("Canvas/TotalPanel/Orchard/Tree");
+
+        Assert.True(tree.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("tree"));
+    }
+
+    [Fact]
     public void LeafFallsThenHidesBackAtItsStart()
     {
         StartMain();

@@ -99,6 +99,21 @@ public class NeighbourTests : Harness
     }
 
     [Fact]
+    public void StealTries_AreResetOnceOnTheFirstFrameOfANewDay()
+    {
+        DataManager.recordStealTimes = 1;
+        Engine.Frame();
+        Assert.Equal(1, DataManager.recordStealTimes);
+
+        ChangeScene.Instance.stealResetDay = "";
+        Engine.Frame();
+        Assert.Equal(5, DataManager.recordStealTimes);
+        DataManager.recordStealTimes = 2;
+        Engine.Frame();
+        Assert.Equal(2, DataManager.recordStealTimes);
+    }
+
+    [Fact]
     public void StealTriesByVideo_OfferedOnlyWhenNoneAreLeft()
     {
         Tap("Canvas/TotalPanel/Orchard/HomeSteal");

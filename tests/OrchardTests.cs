@@ -113,6 +113,17 @@ public class OrchardTests : Harness
     }
 
     [Fact]
+    public void ShopBuiltAgain_StillSellsOneSeedATap()
+    {
+        Find("SeedStore").GetComponent<SeedStore>().InitSeed();
+
+        Buy("苹果");
+
+        Assert.Equal(4900, DataManager.TotalGlod);
+        Assert.False(Called("showToast(当前已种植果树,快去浇水吧)"));
+    }
+
+    [Fact]
     public void BuyByVideo_PlantsThePeachWhenTheVideoCloses()
     {
         Tap("Canvas/Bottom/SeedStoreBut");
@@ -270,13 +281,20 @@ public class OrchardTests : Harness
         Assert.Equal(DataManager._GuoShiNum[0].ToString(), Text(House + "GuoShi0/sellNum"));
     }
 
-    [Fact]
-    public void WaterDrop_FliesToTheKettleAndAddsItsWater()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void WaterDrop_FliesToTheKettleAndAddsItsWater(bool shownAgain)
     {
         Engine.Run(30);
         string drop = Orchard + "WaterPlaces/Place0/waterDrop(Clone)";
         int amount = int.Parse(Text(drop + "/Text"));
         Assert.InRange(amount, 5, 20);
+        if (shownAgain)
+        {
+            Find(drop).SetActive(false);
+            Find(drop).SetActive(true);
+        }
 
         Tap(drop);
         Engine.Run(1.5f);

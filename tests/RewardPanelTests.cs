@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -131,6 +132,36 @@ public class RewardPanelTests : Harness
         Assert.False(CalledStartingWith("getGameWithDraw"));
     }
 
+    [Fact]
+    public void TwoWithdrawnTiers_SettleLastInTheirOrder()
+    {
+        string settings = JavaSide.SettingsPath;
+        JavaSide.SettingsPath = Path.Combine(SaveDir, "settings.json");
+        File.WriteAllText(JavaSide.SettingsPath, File.ReadAllText(settings).Replace("\"is_with_draw\": \"0\"", "\"is_with_draw\": \"1\""));
+        try
+        {
+            JavaSide.WxBind = true;
+            Tap("Canvas/Top/WithDrawBtn");
+            Tap("Canvas/Top/NewPersonBtn");
+            Reward("freeGold");
+            foreach (string content in new[] { Withdraw, Welfare })
+            {
+                Transform rows = Find(content.TrimEnd('/')).transform;
+                for (int frame = 0; frame < 3; frame++)
+                {
+                    Engine.Frame();
+                    Assert.Equal("withDraw2", rows.GetChild(0).name);
+                    Assert.Equal("withDraw0", rows.GetChild(4).name);
+                    Assert.Equal("withDraw1", rows.GetChild(5).name);
+                }
+            }
+        }
+        finally
+        {
+            JavaSide.SettingsPath = settings;
+        }
+    }
+
     [Theory]
     [InlineData(1, "<color=#FFA800>可立即提现</color>", 5000, "getGameWithDraw(2, Withdraw_5000)")]
     [InlineData(1, "<color=#FFA800>可立即提现</color>", 4999, "showToast(红包余额不足)")]
@@ -154,7 +185,7 @@ public class RewardPanelTests : Harness
     [InlineData(2, "观看<color=red>0</color>/2个广告提现", "playfromRewardVideo(welfare, A)")]
     [InlineData(3, "达到5级可立即提现", "showToast(达到5级可立即提现)")]
     [InlineData(4, "累计登录3天可立即提现", "showToast(累计登录3天可立即提现)")]
-    [InlineData(5, "<color=#ff8200>提现</color>上一档后<color=#ff8200>可立即提现可立即提现</color>", "showToast(提现上一档位，可立即提现)")]
+    [InlineData(5, "<color=#ff8200>提现</color>上一档后<color=#ff8200>可立即提现</color>", "showToast(提现上一档位，可立即提现)")]
     public void WelfareTier_ShowsItsStateAndItsButtonActsOnIt(int row, string state, string expect)
     {
         JavaSide.WxBind = true;

@@ -73,6 +73,8 @@ public class TimedRewardAndPiggyBankTests : Harness
         Assert.False(Shown("Canvas/Panel/SaveMoneyPanel/getBut"));
 
         NextDay();
+        Find("SaveMoney").SetActive(false);
+        Find("SaveMoney").SetActive(true);
         Engine.Frame();
         Assert.Equal(coins.ToString(), Text("Canvas/Panel/SaveMoneyPanel/saveImageSale/RawImage/Text"));
         Tap("Canvas/Panel/SaveMoneyPanel/getBut");
@@ -84,5 +86,6 @@ public class TimedRewardAndPiggyBankTests : Harness
         Assert.False(Shown("Canvas/Panel/SaveMoneyPanel/RedBag"));
         Assert.True(Shown("Canvas/Panel/SaveMoneyPanel/getButGray"));
         Assert.Equal(0, DataManager.saveMoneyWithdraw);
+        Assert.Single(JavaSide.Calls, "eventRidPost(100801, 1)");
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's platform side: Application (settable paths), Screen (settable size),
 // Debug (to standard error), Input (a tap from Engine.Tap reads as a mouse press in the next frame),
-// inspector attributes, and the scene components Canvas, Camera, AudioSource, Animator,
+// inspector attributes, and the scene components Canvas, Camera, AudioSource, Animator (with AnimatorStateInfo),
 // plus ICanvasRaycastFilter and RectTransformUtility for a screen-space overlay canvas (world == screen).
 using System;
 using System.IO;
@@ -107,10 +107,20 @@ namespace UnityEngine
 
     public sealed class Camera : Behaviour { }
 
+    /// <summary>Play makes the named state the current one; the stand-in has no clips to evaluate.</summary>
     public sealed class Animator : Behaviour
     {
-        /// <summary>Evaluates the animation state; the stand-in has no animations.</summary>
+        string state = "";
+        public void Play(string stateName, int layer, float normalizedTime) { state = stateName; }
         public void Update(float deltaTime) { }
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo(state); }
+    }
+
+    public struct AnimatorStateInfo
+    {
+        readonly string state;
+        public AnimatorStateInfo(string state) { this.state = state; }
+        public bool IsName(string name) { return state == name; }
     }
 
     /// <summary>Play marks it playing for the clip's length in game time.</summary>
