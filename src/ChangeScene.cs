@@ -46,7 +46,7 @@ public class ChangeScene : MonoBehaviour {
     public static ChangeScene Instance = null;
     private int fruitsNum;
     [HideInInspector]
-    public string stealResetDay;   //上次重置偷取次数的日期
+    public DateTime stealResetDay;   //上次重置偷取次数的日期
 
     void Awake()
     {
@@ -68,7 +68,7 @@ public class ChangeScene : MonoBehaviour {
 
         UIEventListener.Get(m_PlayVideo).onClick += PlayVideo;
         UIEventListener.Get(m_TreeImage.gameObject).onClick += GetFruits;
-        stealResetDay = DateTime.Now.ToShortDateString();
+        stealResetDay = DateTime.Now.Date;
     }
 
 
@@ -442,9 +442,9 @@ public class ChangeScene : MonoBehaviour {
     /// </summary>
     public void Update()
     {
-        if (stealResetDay != DateTime.Now.ToShortDateString())
+        if (stealResetDay != DateTime.Now.Date)
         {
-            stealResetDay = DateTime.Now.ToShortDateString();
+            stealResetDay = DateTime.Now.Date;
             DataManager.recordStealTimes = (int.Parse(jsonChange.list.General.StealTimes));
             RecordJson.Instance.SaveToLocal();
         }

@@ -13,7 +13,7 @@ public class SaveMoney : MonoBehaviour
     public GameObject RedBag_end;
 
     private Vector3 v;
-    private string collectDay;
+    private System.DateTime collectDay;
 
     void Awake()
     {
@@ -85,9 +85,9 @@ public class SaveMoney : MonoBehaviour
             // collectDay lets only the first of them start the fly-and-collect pass.
             if (System.DateTime.Now.Minute==0)
             {
-                if (System.DateTime.Now.Second==0 && collectDay != System.DateTime.Now.ToShortDateString())
+                if (System.DateTime.Now.Second==0 && collectDay != System.DateTime.Now.Date)
                 {
-                    collectDay = System.DateTime.Now.ToShortDateString();
+                    collectDay = System.DateTime.Now.Date;
                     checkBut(null,2);
                 }
             }

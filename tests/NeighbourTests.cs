@@ -105,7 +105,7 @@ public class NeighbourTests : Harness
         Engine.Frame();
         Assert.Equal(1, DataManager.recordStealTimes);
 
-        ChangeScene.Instance.stealResetDay = "";
+        ChangeScene.Instance.stealResetDay = System.DateTime.Now.Date.AddDays(-1);
         Engine.Frame();
         Assert.Equal(5, DataManager.recordStealTimes);
         DataManager.recordStealTimes = 2;
